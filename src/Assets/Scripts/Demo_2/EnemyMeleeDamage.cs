@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class EnemyMeleeDamage : MonoBehaviour
+{
+    public int PmeleeDamage;
+    public int OmeleeDamage;
+
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class RangedEnemy : MonoBehaviour
+{
+    public Transform targetTransform;
+
+    void Update()
+    {
+        transform.LookAt(targetTransform);
+    }
+}
