@@ -28,6 +28,7 @@ public static class Scenes
         Obj("Ground", 0, -0.5f, 0).AddComponent<BoxCollider>().size = new Vector3(200, 1, 200);
         var crystal = Prefab("Crystal", "Crystal", 1, true).AddComponent<Crystal>();
         var enemyBullet = Bullet("EnemyBullet", "Enemy", 0.3f, 1);
+        // The HUD comes before the player and its gun, so that it shows a reload's full ammo before the next shot.
         var hud = Obj("HUD", 0, 0, 0).AddComponent<HealthText>();
         TextMeshProUGUI Text(string name) => Obj(name, 0, 0, 0, hud.transform).AddComponent<TextMeshProUGUI>();
 
