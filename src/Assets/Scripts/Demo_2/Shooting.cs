@@ -48,7 +48,7 @@ public class Shooting : MonoBehaviour
             {
                 shotCounter = timeBetweenShots;
 
-                BulletController newBullet = Instantiate(bullet, endOfBarrel.position, endOfBarrel.rotation) as BulletController;
+                BulletController newBullet = Instantiate(bullet, endOfBarrel.position, endOfBarrel.rotation);
 
                 try
                 {
