@@ -11,12 +11,9 @@ public class MainCamera2 : MonoBehaviour
 
     void Update()
     {
-        Vector3 localMouse;
         RaycastHit hit = new RaycastHit();
         if (Physics.Raycast(gameCamera.ScreenPointToRay(Input.mousePosition), out hit))
         {
-            localMouse = (hit.point - transform.position).normalized;
-
             player.transform.LookAt(new Vector3(hit.point.x,player.transform.position.y,hit.point.z));
             
         }
